@@ -140,7 +140,7 @@ public class PrinterCommands
     //測試列印出Once
     public static bool SendTestPrintSpecOnce()
     {
-        byte[] Cmd = EpsonCom.ExecuteSelfTest;
+        byte[] Cmd = StarCom.ExecuteSelfTest;
         RS232.WriteByte(Cmd, 0, Cmd.Length);
         System.Threading.Thread.Sleep(50);
         return true;

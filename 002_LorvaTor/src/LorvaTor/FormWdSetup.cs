@@ -148,7 +148,7 @@ namespace LorvaTor
             // A rate found earlier is reused; callers that need a fresh probe reset Baudrate to 0
             // first.
             if (Baudrate == 0)
-                Baudrate = WpPrn.AutoBaudrateToPrinter();
+                Baudrate = PrinterCommands.AutoBaudrateToPrinter();
             
             // Printer no Response
             if (Baudrate == 0)
@@ -385,28 +385,28 @@ namespace LorvaTor
             RS232.SetDataModeText();
             RS232.ClearReceiveBuffer();
 
-            byte[] cmd = EpsonCom.bReadDeviceName;
+            byte[] cmd = StarCom.ReadPrinterName;
             RS232.WriteByte(cmd, 0, cmd.Length);
             String s;
             // A null reply stops the read early; the fields read so far stay on screen.
             if ((txtDeviceName.Text = s = RS232.CheckRxBufferToStringCheckEndByNull()) == null) return;
             RS232.ClearReceiveBuffer();
 
-            cmd = EpsonCom.bReadFirmwareVersion;
+            cmd = StarCom.ReadFirmwareVersion;
             RS232.WriteByte(cmd, 0, cmd.Length);
             if ((txtFwVersion.Text = s = RS232.CheckRxBufferToStringCheckEndByNull()) == null) return;
             RS232.ClearReceiveBuffer();
 
             // Read setup data
             byte[] bb;
-            if ((bb = WpPrn.Wd202xSendSetupRead()) == null) return;
+            if ((bb = PrinterCommands.SendSetupRead()) == null) return;
             // A setup block is only accepted when it starts with the 55 AA 5A A5 header; any other
             // reply leaves the stored fields and combo boxes unchanged and keeps Write and Reset
             // disabled.
             if (bb[0] != 0x55 || bb[1] != 0xAA || bb[2] != 0x5A || bb[3] != 0xA5) return;
 
             // MCU Init + Device Initial
-            cmd = EpsonCom.bDeviceInitial;
+            cmd = StarCom.DspInit;
             RS232.WriteByte(cmd, 0, cmd.Length);
 
             // Fields are taken from fixed offsets: byte 5 CG ROM type, 6 custom id, 7 command
@@ -501,7 +501,7 @@ namespace LorvaTor
             // SetupBrightness is never read back from the device, so this always sends 0.
             sParamW[12] = SetupBrightness;
 
-            if (!WpPrn.Wd202xSetupWrite(sParamW)) return false;
+            if (!PrinterCommands.SendSetupWrite(sParamW)) return false;
 
             // Reset Set to Init
             RS232.WriteString("\x1B" + "@");

@@ -297,6 +297,7 @@ namespace LorvaTor
         private System.Windows.Forms.Label label51;
         private System.Windows.Forms.ComboBox cboPrintDirection;
         private System.Windows.Forms.Label label50;
+        private System.ComponentModel.IContainer components = null;
 
         /// <summary>
         /// Dispose(true) comes from Dispose() or a using block, and Dispose(false) comes from the

@@ -1,0 +1,83 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+
+public static class Stubs
+{
+    /// <summary>
+    /// The checkout's stubs folder, found above the test assembly.
+    /// </summary>
+    public static string Folder()
+    {
+        string dir = AppDomain.CurrentDomain.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(dir, "stubs")))
+            dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+        return Path.Combine(dir, "stubs");
+    }
+
+    /// <summary>
+    /// A new empty folder.
+    /// </summary>
+    public static string TempDir()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "tests-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    /// <summary>
+    /// Pumps the message queue until done() holds or the time runs out; returns done().
+    /// </summary>
+    public static bool WaitFor(Func<bool> done, int milliseconds = 5000)
+    {
+        DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+        while (!done() && DateTime.Now < end)
+        {
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+        return done();
+    }
+}
+
+/// <summary>
+/// The stand-in device (stubs/device.py) on its own pseudo-terminal, with its capture file.
+/// </summary>
+public sealed class Device : IDisposable
+{
+    static int count;
+    public readonly string Port;
+    readonly string capture;
+    readonly Process process;
+
+    public Device(string options = "")
+    {
+        Port = "/dev/ttyUSB" + (70 + Interlocked.Increment(ref count));
+        capture = Path.Combine(Stubs.TempDir(), "capture");
+        ProcessStartInfo start = new ProcessStartInfo("python3",
+            string.Format("\"{0}\" --link {1} --capture \"{2}\" {3}", Path.Combine(Stubs.Folder(), "device.py"), Port, capture, options));
+        start.UseShellExecute = false;
+        process = Process.Start(start);
+        if (!Stubs.WaitFor(() => File.Exists(Port)))
+            throw new InvalidOperationException("the stand-in device did not start on " + Port);
+    }
+
+    /// <summary>
+    /// Every byte the device has received.
+    /// </summary>
+    public byte[] Captured()
+    {
+        return File.Exists(capture) ? File.ReadAllBytes(capture) : new byte[0];
+    }
+
+    public void Dispose()
+    {
+        RS232.PortClose();
+        process.Kill();
+        process.WaitForExit();
+        if (File.Exists(Port) || new FileInfo(Port).Exists)
+            File.Delete(Port);
+    }
+}
