@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -25,6 +26,27 @@ public static class Stubs
         string dir = Path.Combine(Path.GetTempPath(), "tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         return dir;
+    }
+
+    /// <summary>
+    /// A private field of a form, such as one of its controls.
+    /// </summary>
+    public static T Field<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+    }
+
+    public static void SetField(object owner, string name, object value)
+    {
+        owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value);
+    }
+
+    /// <summary>
+    /// Calls a private method of a form, such as the handler an event is wired to.
+    /// </summary>
+    public static object Call(object owner, string name, params object[] args)
+    {
+        return owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
     }
 
     /// <summary>
@@ -62,6 +84,16 @@ public sealed class Device : IDisposable
         process = Process.Start(start);
         if (!Stubs.WaitFor(() => File.Exists(Port)))
             throw new InvalidOperationException("the stand-in device did not start on " + Port);
+    }
+
+    /// <summary>
+    /// Waits while the device restarts: its port goes away and comes back.
+    /// </summary>
+    public void WaitRestart()
+    {
+        Stubs.WaitFor(() => !File.Exists(Port), 3000);
+        if (!Stubs.WaitFor(() => File.Exists(Port), 5000))
+            throw new InvalidOperationException("the stand-in device did not come back on " + Port);
     }
 
     /// <summary>

@@ -18,21 +18,21 @@ public class PrinterCommands
     public static byte[] ReadKanjiFontId = { 0x1D, 0x69, 0x45};
     public const string DspSetupRequest = "\u001D\u0000";
     //Flash
-    public const string comFlashRequest = "\x1FFR";
-    public const string comFlashRestart = "\x1FF@";
-    public const string comFlashMcuPageLim = "\x1FFZ";
-    public const string comFlashMcuPageWrite = "\x1FFM";
-    public const string comFlashMcuPageRead = "\x1FFO";
-    public const string comDisplayMessage = "\x1FFD";
-    public const string comFlashHyperLink = "\x1FFB\x03";
-    public const string comFlashTripErase = "\x1FFtE";
-    public const string comFlashTripWrite = "\x1FFs";
-    public const string comFlashReadTripIndex = "\x1FFt0";
-    public const string comFlashReadTripHead = "\x1FFt1";
-    public const string comFlashReadTripPf = "\x1FFt2";
-    public const string comFlashReadTripCut = "\x1FFt3";
+    public const string comFlashRequest = "\u001FFR";
+    public const string comFlashRestart = "\u001FF@";
+    public const string comFlashMcuPageLim = "\u001FFZ";
+    public const string comFlashMcuPageWrite = "\u001FFM";
+    public const string comFlashMcuPageRead = "\u001FFO";
+    public const string comDisplayMessage = "\u001FFD";
+    public const string comFlashHyperLink = "\u001FFB\x03";
+    public const string comFlashTripErase = "\u001FFtE";
+    public const string comFlashTripWrite = "\u001FFs";
+    public const string comFlashReadTripIndex = "\u001FFt0";
+    public const string comFlashReadTripHead = "\u001FFt1";
+    public const string comFlashReadTripPf = "\u001FFt2";
+    public const string comFlashReadTripCut = "\u001FFt3";
     //Setup
-    public const string comSetupErase = "\x1FFN\0";
+    public const string comSetupErase = "\u001FFN\0";
     //Display
     public const string DisplayClear = "\u000C";
     public const string DisplayModelId = "\u001DJ\u0001";

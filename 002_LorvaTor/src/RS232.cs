@@ -76,6 +76,9 @@ public class RS232
         ComPort.WriteBufferSize = 4096;
 
         ComPort.DataReceived += new SerialDataReceivedEventHandler(port_DataReceived);
+        // Mono's SerialPort never raises DataReceived, so a background thread raises it there.
+        if (Type.GetType("Mono.Runtime") != null)
+            new Thread(PollDataReceived) { IsBackground = true }.Start();
         CpuSpeed = GetCPUFrequency();
         // The wait shrinks as clock speed grows. For example, 250000 / 1200 MHz gives 208 ms, and
         // 250000 / 3000 MHz gives 83 ms, which the next line raises to 100.
@@ -87,6 +90,13 @@ public class RS232
    // 使用者操作  //
     public static void InitialPort(string _PortName, int _BaudRate, string _Format)
     { 
+        // _Format is parity, data bits and stop bits, as in "N,8,1".
+        string[] Para = _Format.Split(',');
+        PortName = _PortName;
+        SetPortBaudRate(_BaudRate);
+        SetPortParity(Para[0]);
+        SetPortDataBits(Para[1]);
+        SetPortStopBits(Para[2]);
     }
 
     public static bool PortOpen()    // COM0 Open
@@ -759,6 +769,21 @@ public class RS232
                     }
                 }
             }
+        }
+    }
+
+    // Mono only: calls port_DataReceived whenever the open port has bytes to read.
+    static void PollDataReceived()
+    {
+        while (true)
+        {
+            try
+            {
+                if (ComPort.IsOpen && ComPort.BytesToRead > 0)
+                    port_DataReceived(ComPort, null);
+            }
+            catch (Exception) { }
+            Thread.Sleep(1);
         }
     }
 

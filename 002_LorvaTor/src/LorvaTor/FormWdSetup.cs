@@ -873,6 +873,7 @@ namespace LorvaTor
             this.toolStripCmbComNo.Text = "COM1";
             this.toolStripCmbComNo.SelectedIndexChanged += new System.EventHandler(this.toolStripCmbComNo_Selected);
             this.toolStripCmbComNo.Click += new System.EventHandler(this.toolStripCmbComNo_Click);
+            this.toolStripCmbComNo.DropDown += new System.EventHandler(this.toolStripCmbComNo_Click);
             // 
             // toolStripSeparator1
             // 
