@@ -64,8 +64,8 @@ namespace eReceiptQuickDEMO
 
         /// <summary>
         /// Flattens mixed values into one byte array in argument order. Types other than Int16,
-        /// Int32, string and byte[] are skipped, and a null element throws NullReferenceException
-        /// on GetType.
+        /// Int32, char, string and byte[] are skipped, and a null element throws
+        /// NullReferenceException on GetType.
         /// </summary>
         public byte[] BinaryOut(params object[] p_varData)
         {
@@ -92,6 +92,12 @@ namespace eReceiptQuickDEMO
                                 tmpList.Add((byte)i);
                                 i >>= 8;    // device is Little-Endian, shift 8 bits to right
                             } while (i > 0);
+                            break;
+                        }
+                    case "System.Char":
+                        {
+                            // Keeps only the low byte of a char, so '\x1B' gives 1B.
+                            tmpList.Add((byte)(char)objElement);
                             break;
                         }
                     case "System.String":

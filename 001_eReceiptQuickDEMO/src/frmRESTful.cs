@@ -77,22 +77,29 @@ namespace eReceiptQuickDEMO
             _FileWatcher.NotifyFilter = NotifyFilters.LastWrite;
             _FileWatcher.Filter = "*.bin";
             _FileWatcher.IncludeSubdirectories = false;
+            // Events come on the form's thread, where txtLog can be written.
+            _FileWatcher.SynchronizingObject = this;
+            _FileWatcher.Changed -= new FileSystemEventHandler(_watch_Changed);
             _FileWatcher.Changed += new FileSystemEventHandler(_watch_Changed);
             _FileWatcher.EnableRaisingEvents = true;
         }
 
         private void _watch_Changed(object sender, FileSystemEventArgs e)
         {
-            string FullName = e.Name;
+            string FullName = e.FullPath;
+            txtLog.Text = e.Name;
+            DoPrintReceipt(FullName);
         }
 
-        private void DoPrintReceipt()
+        private void DoPrintReceipt(string FullName)
         {
             // Raw ESC @, ESC t 1 and ESC R 8 in byte form.
             byte[] oCmds = new eReceipt().BinaryOut(new object[] { 0x1B, 0x40, 0x1B, 0x74, 1, 0x1B, 0x52, 8 });
+            byte[] oFile = File.ReadAllBytes(FullName);
 
             GenericIO io = new GenericIO(_TargetPort);
             io.Write(oCmds, 0, oCmds.Length);
+            io.Write(oFile, 0, oFile.Length);
             System.Threading.Thread.Sleep(512);
             io.Close();
         }
