@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -47,6 +49,33 @@ public static class Stubs
     public static object Call(object owner, string name, params object[] args)
     {
         return owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+    }
+
+    /// <summary>
+    /// Runs an error path, closing each message box it shows; returns their captions.
+    /// </summary>
+    public static List<string> ClosingMessageBoxes(Action action)
+    {
+        List<string> shown = new List<string>();
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+            {
+                shown.Add(box.Text);
+                box.Close();
+            }
+        };
+        timer.Start();
+        try
+        {
+            action();
+        }
+        finally
+        {
+            timer.Dispose();
+        }
+        return shown;
     }
 
     /// <summary>

@@ -12,6 +12,9 @@ public partial class PicBoot
     //
     public static void WritePicBootErrorToFile(byte[] bb)
     {
+        // One packet a line, appended to PicBootError.txt beside the program.
+        string fName = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PicBootError.txt");
+        System.IO.File.AppendAllText(fName, Jack.ByteArrayToHexString(bb) + Environment.NewLine);
     }
 
     //---------------------------------------------------
