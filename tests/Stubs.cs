@@ -138,7 +138,6 @@ public sealed class Device : IDisposable
         RS232.PortClose();
         process.Kill();
         process.WaitForExit();
-        if (File.Exists(Port) || new FileInfo(Port).Exists)
-            File.Delete(Port);
+        File.Delete(Port);
     }
 }
