@@ -70,6 +70,7 @@ public class FlashImageTests
         byte[] data = Encoding.ASCII.GetBytes("123456789");
         // Modbus CRC-16 of the data followed by one zero byte.
         Assert.Equal(0xD60A, Jack.CRC16(data, 0, data.Length));
+        Assert.Equal(0xD60A, Jack.CRC16(Encoding.ASCII.GetBytes("xx123456789yy"), 2, data.Length));
         Assert.Equal("12H ABH ", Jack.ByteArrayToHexString(new byte[] { 0x12, 0xAB }));
         Assert.Equal(new byte[] { 0x12, 0xAB }, Jack.HexStringToByteArray("12 ab"));
         Assert.Equal("OK", Jack.ByteArrayToTextString(new byte[] { 0x4F, 0x4B }));

@@ -26,13 +26,13 @@ public class Jack
     public static UInt16 CRC16(byte[] buf, int offset, int len)
     {
         UInt16 CRC = 0xFFFF;
-        // The loop runs len+1 times and replaces buf[len] with 0x00. This matches the data only
-        // when offset is 0, so one extra zero byte is folded into the CRC.
+        // The loop runs len+1 times: the len data bytes from offset, then one extra zero byte
+        // folded into the CRC when k reaches offset + len.
         for (int k = offset; k < offset + len + 1; k++)
         {
             byte bb;
 
-            if (k == len)
+            if (k == offset + len)
                 bb = 0x00;
             else
                 bb = buf[k];
