@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -45,19 +46,31 @@ public class ReceiptScreenTests
         return n;
     }
 
-    // Runs a screen's keep-alive button until the device has received more than stopAfter
-    // bytes, then clears _KeepAlive as the stop button's OK does.
-    static void KeepAlive(Form form, Device device, int stopAfter)
+    // Runs a screen's keep-alive test (start: its button) until the device has received more
+    // than stopAfter bytes, then stops it once (stop: clearing _KeepAlive, as the stop button's
+    // OK does).
+    static void KeepAlive(Form form, Device device, int stopAfter, Action start = null, Action stop = null)
     {
-        Timer stop = new Timer { Interval = 20 };
-        stop.Tick += (s, e) =>
+        Timer timer = new Timer { Interval = 20 };
+        timer.Tick += (s, e) =>
         {
-            if (device.Captured().Length > stopAfter)
-                Stubs.SetField(form, "_KeepAlive", false);
+            if (device.Captured().Length <= stopAfter)
+                return;
+            timer.Stop();
+            (stop ?? (() => Stubs.SetField(form, "_KeepAlive", false)))();
         };
-        stop.Start();
-        Click(form, "btnEMCTest");
-        stop.Stop();
+        timer.Start();
+        (start ?? (() => Click(form, "btnEMCTest")))();
+        timer.Stop();
+    }
+
+    // A screen on a port that does not open: runs its print and returns the boxes it showed.
+    static List<string> PrintToMissingPort(Form form, Action print)
+    {
+        Show(form);
+        List<string> boxes = Stubs.ClosingMessageBoxes(print);
+        form.Close();
+        return boxes;
     }
 
     static byte[] KeepAliveSample(int from, int count)
@@ -77,6 +90,10 @@ public class ReceiptScreenTests
             Assert.Equal(Join(Sample(typeof(frmDEMOstd), "eReceiptVersion92QR"), Cut), device.Captured());
             form.Close();
         }
+        // The port never becomes ready: the error is shown and the button comes back.
+        frmDEMOstd lost = new frmDEMOstd("/dev/ttyUSB69");
+        Assert.Contains("COM Status....", PrintToMissingPort(lost, () => Click(lost, "btnSingleReceipt")));
+        Assert.True(Stubs.Field<Button>(lost, "btnSingleReceipt").Enabled);
     }
 
     [Fact]
@@ -116,6 +133,11 @@ public class ReceiptScreenTests
             Assert.Equal(go, Stubs.Field<Button>(form, "btnEMCTest").Text);
             Assert.True(Stubs.Field<Button>(form, "btnSingleReceipt").Enabled);
             form.Close();
+
+            // Closing the window ends the test too.
+            form = Show(new frmDEMOstd(device.Port));
+            KeepAlive(form, device, 68, stop: form.Close);
+            Assert.Equal(KeepAliveSample(0, 68).Concat(KeepAliveSample(0, 34)), device.Captured());
         }
     }
 
@@ -139,6 +161,9 @@ public class ReceiptScreenTests
             Assert.Equal(1, Count(printed, "\x1B\x6D"));
             form.Close();
         }
+        // The port never becomes ready for the cut: the error is shown and the print ends.
+        frmWELNELIX lost = new frmWELNELIX("/dev/ttyUSB69");
+        Assert.Contains("COM Status....", PrintToMissingPort(lost, () => Stubs.Call(lost, "DoPrintReceipt", 1, true)));
     }
 
     [Fact]
@@ -148,11 +173,24 @@ public class ReceiptScreenTests
         {
             frmWELNELIX form = Show(new frmWELNELIX(device.Port));
             Stubs.Field<HScrollBar>(form, "scrollInterval").Value = 1;
-            KeepAlive(form, device, 0);
+            bool customEnabled = true;
+            KeepAlive(form, device, 0, stop: () =>
+            {
+                customEnabled = Stubs.Field<Button>(form, "btnCustomized").Enabled;
+                Stubs.SetField(form, "_KeepAlive", false);
+            });
 
             Assert.Equal(KeepAliveSample(0, 34), device.Captured());
             Assert.True(Stubs.Field<Button>(form, "btnEMCTest").Enabled);
-            form.Close();
+            // No other print could start while the test ran.
+            Assert.False(customEnabled);
+
+            // With no time left in the run window, the pass still goes out whole.
+            KeepAlive(form, device, 34, () => Stubs.Call(form, "DoPrintTest", KeepAliveSample(0, 96), 34, 0, 1));
+            // Closing the window ends the test.
+            KeepAlive(form, device, 68, stop: form.Close);
+            byte[] pass = KeepAliveSample(0, 34);
+            Assert.Equal(Join(pass, pass, pass), device.Captured());
         }
     }
 

@@ -13,6 +13,8 @@ namespace eReceiptQuickDEMO
         /// <param name="disposing">如果應該處置受控資源則為 true，否則為 false。</param>
         protected override void Dispose(bool disposing)
         {
+            // A keep-alive test still running ends when the window closes.
+            _KeepAlive = false;
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -235,11 +235,12 @@ namespace eReceiptQuickDEMO
                     TimeOut = DateTime.Now;
                 }
 
-                // The cut is sent only once the port reports ready. The pause gives the printer a
-                // second before the port is closed.
+                // The cut is sent once the port reports ready, or after 3 s without it. The pause
+                // gives the printer a second before the port is closed.
                 if (flgAutoCut)
                 {
-                    while (!io.IsReady) Application.DoEvents();
+                    DateTime ReadyBy = DateTime.Now.AddSeconds(3);
+                    while (!io.IsReady && DateTime.Now < ReadyBy) Application.DoEvents();
                     io.Write(OutCutter, 0, OutCutter.Length);
                     System.Threading.Thread.Sleep(1000);
                 }
@@ -263,8 +264,8 @@ namespace eReceiptQuickDEMO
             // there.
             if (LoopDataLength > SampleContext.Length)
             {
-                sample = new byte[Convert.ToInt32(Math.Ceiling((decimal)(LoopDataLength / SampleContext.Length)))];
-                for (int i = 0; i < sample.Length; i += sample.Length)
+                sample = new byte[Convert.ToInt32(Math.Ceiling((decimal)LoopDataLength / SampleContext.Length)) * SampleContext.Length];
+                for (int i = 0; i < sample.Length; i += SampleContext.Length)
                 {
                     SampleContext.CopyTo(sample, i);
                 }
@@ -301,8 +302,9 @@ namespace eReceiptQuickDEMO
 
                 // Chunk size is chosen so that one pass, written in 100 ms slices, fills the
                 // LoopTimeLength window. With 34 bytes over 1 second, 3400 / about 1000 ms = 3.4,
-                // rounded up to 4 bytes, which gives 9 writes.
-                data2splitCount = Convert.ToInt32(Math.Ceiling((LoopDataLength * 100) / (TimeOut - DateTime.Now).TotalMilliseconds));
+                // rounded up to 4 bytes, which gives 9 writes. With 100 ms or less left, the whole
+                // pass goes in one write.
+                data2splitCount = Convert.ToInt32(Math.Ceiling((LoopDataLength * 100) / Math.Max(100, (TimeOut - DateTime.Now).TotalMilliseconds)));
                 for (int data2split = 0; data2split < LoopDataLength; data2split += data2splitCount)
                 {
                     DateTime TimeOut2 = DateTime.Now.AddMilliseconds(100);

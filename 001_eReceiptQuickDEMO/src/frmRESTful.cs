@@ -26,6 +26,7 @@ namespace eReceiptQuickDEMO
         #region EXCEPTION HANDLING
         protected override void Dispose(bool disposing)
         {
+            if (disposing) _FileWatcher.Dispose();
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -130,9 +130,9 @@ namespace eReceiptQuickDEMO
 
         #region Print Receipts
         /// <summary>
-        /// Each pass opens and closes its own GenericIO. Only the last pass waits for IsReady,
-        /// sends the partial cut and then holds 6 s before closing. A count of zero or less prints
-        /// nothing.
+        /// Each pass opens and closes its own GenericIO. Only the last pass waits up to 3 s for
+        /// IsReady, sends the partial cut and then holds 6 s before closing. A count of zero or
+        /// less prints nothing.
         /// </summary>
         private void DoPrintReceipt(int intLoopCount = 1, bool flgAutoCut = true)
         {
@@ -149,7 +149,8 @@ namespace eReceiptQuickDEMO
                 // continuous strip.
                 if (intLoopCount == 1 && flgAutoCut)
                 {
-                    while (!ioDevice.IsReady) Thread.Sleep(300);
+                    DateTime ReadyBy = DateTime.Now.AddSeconds(3);
+                    while (!ioDevice.IsReady && DateTime.Now < ReadyBy) Thread.Sleep(300);
                     ioDevice.Write(btfCut, 0, btfCut.Length);
                     // Runs on the UI thread, so the form does not respond during this 6 s pause.
                     Thread.Sleep(6000);
@@ -164,7 +165,8 @@ namespace eReceiptQuickDEMO
         #region EMC test
         /// <summary>
         /// Runs on the UI thread and keeps it alive with DoEvents. It returns only after _KeepAlive
-        /// is cleared by the stop dialog or the reconnect prompt, then restores the UI.
+        /// is cleared by the stop dialog, the reconnect prompt or closing the window, then restores
+        /// the UI.
         /// </summary>
         private void DoPrintTest(byte[] SampleContext,
             int LoopDataLength, int LoopTimeLength, int LoopInterval
@@ -177,8 +179,8 @@ namespace eReceiptQuickDEMO
             byte[] bufData = SampleContext;
             if (LoopDataLength > SampleContext.Length)
             {
-                bufData = new byte[(int)Math.Ceiling((decimal)(LoopDataLength / SampleContext.Length))];
-                for (int i = 0; i < bufData.Length; i += bufData.Length)
+                bufData = new byte[(int)Math.Ceiling((decimal)LoopDataLength / SampleContext.Length) * SampleContext.Length];
+                for (int i = 0; i < bufData.Length; i += SampleContext.Length)
                 { SampleContext.CopyTo(bufData, i); }
             }
 
@@ -218,8 +220,9 @@ namespace eReceiptQuickDEMO
                 }
 
                 // Bytes per write, sized so the run fits the time left. For example, 34 bytes with
-                // about 1000 ms left gives 3400 / 1000 = 3.4, rounded up to 4.
-                int WriteBlockSize = (int)Math.Ceiling(LoopDataLength * 100 / (TimeOut - DateTime.Now).TotalMilliseconds);
+                // about 1000 ms left gives 3400 / 1000 = 3.4, rounded up to 4. With 100 ms or less
+                // left, the whole run goes in one write.
+                int WriteBlockSize = (int)Math.Ceiling(LoopDataLength * 100 / Math.Max(100, (TimeOut - DateTime.Now).TotalMilliseconds));
                 // for some reason if multi loop are needed to print N bytes of data
                 for (int i = 0; i < LoopDataLength; i += WriteBlockSize)
                 {
@@ -329,7 +332,7 @@ namespace eReceiptQuickDEMO
         private string _KeepAliveBtnStopText;
         /// <summary>
         /// The flag shared by the test loop and the button. It is set in DoPrintTest and cleared by
-        /// the stop dialog or the reconnect prompt. DoGarbageTime polls it between slices.
+        /// the stop dialog, the reconnect prompt or Dispose. DoGarbageTime polls it between slices.
         /// </summary>
         private bool _KeepAlive = false;
         private bool _Terminated = false;
@@ -380,6 +383,7 @@ namespace eReceiptQuickDEMO
             btnLongReceipt.Enabled = Status;
             btnEMCTest.Enabled = Status;
             scrollInterval.Enabled = Status;
+            btnCustomized.Enabled = Status;
         }
 
         private void scrollInterval__ValueChanged(object sender, EventArgs e)
@@ -399,6 +403,8 @@ namespace eReceiptQuickDEMO
 
         protected override void Dispose(bool disposing)
         {
+            // A keep-alive test still running ends when the window closes.
+            _KeepAlive = false;
             if (disposing && (components != null))
             {
                 components.Dispose();
