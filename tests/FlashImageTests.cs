@@ -62,6 +62,11 @@ public class FlashImageTests
         Assert.Equal(new byte[] { 0x12, 0x34, 56, (byte)'A', (byte)'B', 0xAA, 0xBB, 1 }, Slice(Jack.FlashBuf, 0x100, 8));
         Assert.Equal(0x108, Jack.PeakAddr);
         Assert.Equal(0xFF, Jack.FlashBuf[0xFF]);
+
+        // Labels before ORG and DB, lower case, and a quoted h: text is stored as written.
+        string labeled = WriteFile("labeled.asm", "start: org 200h\nmsg: db \"hi\",0x0a,1fh\n");
+        Assert.Empty(Stubs.ClosingMessageBoxes(() => Assert.True(Jack.ConvertAsmFileToBin(labeled, 0))));
+        Assert.Equal(new byte[] { (byte)'h', (byte)'i', 0x0A, 0x1F }, Slice(Jack.FlashBuf, 0x200, 4));
     }
 
     [Fact]

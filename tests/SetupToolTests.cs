@@ -128,6 +128,9 @@ public class SetupToolTests
             Assert.Equal("38400", Text(form, "cboSetupBaudRate"));
             Assert.Equal("Germany", Text(form, "cboSetupIcs"));
             Assert.Equal("PC850", Text(form, "cboSetupCodePage"));
+            // The brightness, which the tool does not edit, is left as it was.
+            RS232.PortOpen();
+            Assert.Equal(4, PrinterCommands.SendSetupRead()[12]);
             CloseAll();
         }
     }

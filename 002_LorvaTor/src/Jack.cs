@@ -13,6 +13,7 @@ public class Jack
     {
         RegistryKey processor_name = Registry.LocalMachine.OpenSubKey(@"HARDWARE\DESCRIPTION\System\CentralProcessor\0");
         object obj = processor_name.GetValue("~MHz");
+        processor_name.Close();
         int FRE = (int)obj;
         return FRE;
     }
@@ -262,7 +263,6 @@ public class Jack
                 {
                     str_value = "";
                     RowCnt++;
-                    line = line.ToUpper();
 
                     // Get rid of comment  //
                     if (line.IndexOf(";") >= 0)
@@ -286,19 +286,18 @@ public class Jack
                     switch (str_value)
                     {
                         case "ORG":
-                            // The count passed is Length-3 rather than the remaining length. It
-                            // throws unless ORG is at the very start of the trimmed line.
-                            line = line.Substring(line.IndexOf("ORG") + 3, line.Length - 3);
+                            // The rest of the line after ORG, so a label may come before it.
+                            line = line.Substring(line.ToUpper().IndexOf("ORG") + 3);
                             line = line.Trim();
                             if (line.ToUpper().IndexOf("H") >= 0)
                             {
-                                line = line.Substring(0, line.IndexOf("H"));
+                                line = line.Substring(0, line.ToUpper().IndexOf("H"));
                             }
                             Tx_Addr = Convert.ToInt32(line, 16);
                             break;
 
                         case "DB":
-                            line = line.Substring(line.IndexOf("DB") + 2, line.Length - 2);
+                            line = line.Substring(line.ToUpper().IndexOf("DB") + 2);
                             line = line.Trim();
                             for (; ; )
                             {
@@ -309,14 +308,15 @@ public class Jack
                                 else
                                     Sub1 = line;
                                 // Numbers ending in H or starting with 0X are read as hex, quoted
-                                // text as Big5 bytes, and anything else as decimal.
-                                if (Sub1.IndexOf("H") >= 0)
+                                // text as Big5 bytes, and anything else as decimal. Keywords and
+                                // hex are read in any case; quoted text is kept as written.
+                                if (Sub1.ToUpper().IndexOf("H") >= 0 && Sub1.IndexOf("\"") < 0)
                                 {
-                                    Sub1 = Sub1.Substring(0, Sub1.IndexOf("H"));
+                                    Sub1 = Sub1.Substring(0, Sub1.ToUpper().IndexOf("H"));
                                     FlashBuf[Tx_Addr++] = (Byte)Convert.ToInt32(Sub1, 16);
                                     bck = true;
                                 }
-                                else if (Sub1.IndexOf("0X") >= 0)
+                                else if (Sub1.ToUpper().IndexOf("0X") >= 0 && Sub1.IndexOf("\"") < 0)
                                 {
                                     FlashBuf[Tx_Addr++] = (Byte)Convert.ToInt32(Sub1, 16);
                                     bck = true;
@@ -365,7 +365,7 @@ public class Jack
                             break;
 
                         case "INC":
-                            line = line.Substring(line.IndexOf(".INCLUDE") + 8, line.Length - 8);
+                            line = line.Substring(line.ToUpper().IndexOf(".INCLUDE") + 8);
                             line = line.Trim();
                             Input_fName = Output_fName;
                             Input_fName += line;

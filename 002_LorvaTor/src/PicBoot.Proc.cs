@@ -384,7 +384,11 @@ public partial class PicBoot
                 return false;
             }
             byte[] bb = RS232.CheckPicBootDataReceive();
-            if (bb == null) return false;
+            if (bb == null)
+            {
+                gVerifyOk = false;
+                return false;
+            }
             byte[] cb = CheckPicBootRxPacketData(bb);
             if (!CheckPicBootRxPacketFormat(cb))
             {
@@ -455,7 +459,11 @@ public partial class PicBoot
         }
 
         byte[] bb = RS232.CheckPicBootDataReceive();
-        if (bb == null) return false;
+        if (bb == null)
+        {
+            gMakeCheckSum = false;
+            return false;
+        }
         byte[] cb = CheckPicBootRxPacketData(bb);
         if (!CheckPicBootRxPacketFormat(cb))
         {

@@ -15,6 +15,7 @@ public class RS232
     {
         RegistryKey processor_name = Registry.LocalMachine.OpenSubKey(@"HARDWARE\DESCRIPTION\System\CentralProcessor\0");
         object obj = processor_name.GetValue("~MHz");
+        processor_name.Close();
         // The unboxing cast assumes "~MHz" is stored as a DWORD. OpenSubKey returns null when the
         // key is absent, and the dereference then throws.
         int FRE = (int)obj;
@@ -34,7 +35,7 @@ public class RS232
     private static SerialPort ComPort = new SerialPort();
     /// <summary>
     /// Filled on the serial event thread and read and cleared by the polling methods on the
-    /// caller's thread, with no lock on either side.
+    /// caller's thread, each holding the lock on the queue.
     /// </summary>
     public static Queue<byte> RxBuffer = new Queue<byte>();
 
@@ -131,7 +132,7 @@ public class RS232
 
 
         // Exception Error :   must wait Tx complete before close the port..  
-        while (ComPort.BytesToWrite > 0) ;
+        WaitTxEmpty();
 
         // Exception Error :   must wait DataReceive event free before close the port..  
         Thread.Sleep(5);
@@ -148,6 +149,21 @@ public class RS232
         }
         return true;
     }
+    // Waits until the Tx buffer is empty. It gives up once the buffer has not shrunk for
+    // WriteTimeout ms, as when the device holds CTS off or is unplugged.
+    static void WaitTxEmpty()
+    {
+        int TxLeft = ComPort.BytesToWrite;
+        int TxTick = Jack.GetTick_ms();
+        while (TxLeft > 0 && Jack.GetTick_ms() - TxTick < ComPort.WriteTimeout)
+        {
+            int Left = ComPort.BytesToWrite;
+            if (Left < TxLeft)
+                TxTick = Jack.GetTick_ms();
+            TxLeft = Left;
+        }
+    }
+
     public static string PortName
     {
         get
@@ -563,7 +579,7 @@ public class RS232
     public static byte[] CheckRxBufferToArray()
     {
         byte[] dd = new byte[0];
-        while (ComPort.BytesToWrite > 0) ;   // wait Txbuffer empty
+        WaitTxEmpty();   // wait Txbuffer empty
 
         // An empty array, not null, signals that no reply arrived.
         if (IsWaitRxSatrtTimeOut() == true)
@@ -572,8 +588,12 @@ public class RS232
         WaitRxEndByTimeOut();
 
         // 接收資料，轉換成 byte array  並清除 Buffer 
-        Queue<byte> aa = new Queue<byte>(RxBuffer.ToArray());
-        RxBuffer.Clear();
+        Queue<byte> aa;
+        lock (RxBuffer)
+        {
+            aa = new Queue<byte>(RxBuffer.ToArray());
+            RxBuffer.Clear();
+        }
 
         return aa.ToArray();
     }
@@ -584,7 +604,7 @@ public class RS232
     public static byte[] CheckRxBufferToArrayCheckEndByCnt(int cnt)
     {
         byte[] dd = new byte[0];
-        while (ComPort.BytesToWrite > 0) ;   // wait Txbuffer empty
+        WaitTxEmpty();   // wait Txbuffer empty
 
         if (IsWaitRxSatrtTimeOut() == true)
         {
@@ -596,8 +616,12 @@ public class RS232
         WaitRxEndByCnt(cnt);
      
         // 接收資料，轉換成 byte array  並清除 Buffer 
-        Queue<byte> aa = new Queue<byte>(RxBuffer.ToArray());
-        RxBuffer.Clear();
+        Queue<byte> aa;
+        lock (RxBuffer)
+        {
+            aa = new Queue<byte>(RxBuffer.ToArray());
+            RxBuffer.Clear();
+        }
 
         return aa.ToArray();
     }
@@ -610,7 +634,7 @@ public class RS232
     {
         string RetVal = null;
 
-        while (ComPort.BytesToWrite > 0) ;   // wait Txbuffer empty
+        WaitTxEmpty();   // wait Txbuffer empty
 
         if (IsWaitRxSatrtTimeOut() == true)
         {
@@ -621,8 +645,12 @@ public class RS232
 
 
         // 接收資料，轉換成 byte array  並清除 Buffer 
-        Queue<byte> aa = new Queue<byte>(RxBuffer.ToArray());
-        RxBuffer.Clear();
+        Queue<byte> aa;
+        lock (RxBuffer)
+        {
+            aa = new Queue<byte>(RxBuffer.ToArray());
+            RxBuffer.Clear();
+        }
 
      
         // 轉換 成 HEX 資料格式    // //  3ms ~ 5 ms	
@@ -646,7 +674,7 @@ public class RS232
     {
         string RetVal = null;
 
-        while (ComPort.BytesToWrite > 0) ;   // wait Txbuffer empty
+        WaitTxEmpty();   // wait Txbuffer empty
 
         if (IsWaitRxSatrtTimeOut() == true)
         {
@@ -657,8 +685,12 @@ public class RS232
        
 
         // 接收資料，轉換成 byte array  並清除 Buffer 
-        Queue<byte> aa = new Queue<byte>(RxBuffer.ToArray());
-        RxBuffer.Clear();
+        Queue<byte> aa;
+        lock (RxBuffer)
+        {
+            aa = new Queue<byte>(RxBuffer.ToArray());
+            RxBuffer.Clear();
+        }
 
 
         // 轉換 成 HEX 資料格式    // //  3ms ~ 5 ms	
@@ -681,7 +713,7 @@ public class RS232
     {
         string RetVal = null;
 
-        while (ComPort.BytesToWrite > 0) ;   // wait Txbuffer empty
+        WaitTxEmpty();   // wait Txbuffer empty
 
         if (IsWaitRxSatrtTimeOut() == true)
         {
@@ -693,13 +725,15 @@ public class RS232
         // clear buffer handle by other function
 
         // 轉換 成 HEX 資料格式    // //  3ms ~ 5 ms	
+        byte[] rx;
+        lock (RxBuffer) rx = RxBuffer.ToArray();
         if (CurrentDataMode == DataMode.Hex)
         {
-            RetVal = Jack.ByteArrayToHexString(RxBuffer.ToArray());
+            RetVal = Jack.ByteArrayToHexString(rx);
         }
         else
         {
-            RetVal = Jack.ByteArrayToTextString(RxBuffer.ToArray());  // 轉換 成 ASCII 資料格式
+            RetVal = Jack.ByteArrayToTextString(rx);  // 轉換 成 ASCII 資料格式
         }
         return RetVal;
     }
@@ -708,7 +742,7 @@ public class RS232
     public static void ClearReceiveBuffer()
     {
         ComPort.DiscardInBuffer();
-        RxBuffer.Clear();
+        lock (RxBuffer) RxBuffer.Clear();
     }
 
 
@@ -744,9 +778,9 @@ public class RS232
             OldTick = DateTime.Now.Ticks;
             
             try{
-                // Copying the queue while the event thread is writing to it can throw; the loop
-                // then retries on the next batch.
-                RxBuf = RxBuffer.ToArray();
+                // The copy holds the queue's lock, so the event thread cannot write to it
+                // meanwhile.
+                lock (RxBuffer) RxBuf = RxBuffer.ToArray();
             } catch (Exception){         continue;            }
 
             bool Fde_StartFlag = false;
@@ -800,7 +834,7 @@ public class RS232
         ComPort.Read(aa, 0, aa.Length);
         foreach (byte bb in aa)
         {
-            RxBuffer.Enqueue(bb);
+            lock (RxBuffer) RxBuffer.Enqueue(bb);
 
             if (bb == 0x00)
                 RxNullDataFlag = true;

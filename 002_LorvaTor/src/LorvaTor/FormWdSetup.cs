@@ -21,7 +21,7 @@ namespace LorvaTor
 
         private byte SetupBaudrate = 0;
         private byte SetupComDataFormat = 0;
-        private byte SetupBrightness = 0;
+        private byte SetupBrightness = 0xFF;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -498,7 +498,8 @@ namespace LorvaTor
             sParamW[9] = SetupCodePage;
             sParamW[10] = SetupBaudrate;
             sParamW[11] = SetupComDataFormat;
-            // SetupBrightness is never read back from the device, so this always sends 0.
+            // SetupBrightness is never read back from the device, so this always sends 0xFF, no
+            // change.
             sParamW[12] = SetupBrightness;
 
             if (!PrinterCommands.SendSetupWrite(sParamW)) return false;
