@@ -149,6 +149,7 @@ public class RS232
         }
         return true;
     }
+
     // Waits until the Tx buffer is empty. It gives up once the buffer has not shrunk for
     // WriteTimeout ms, as when the device holds CTS off or is unplugged.
     static void WaitTxEmpty()
@@ -588,12 +589,7 @@ public class RS232
         WaitRxEndByTimeOut();
 
         // 接收資料，轉換成 byte array  並清除 Buffer 
-        Queue<byte> aa;
-        lock (RxBuffer)
-        {
-            aa = new Queue<byte>(RxBuffer.ToArray());
-            RxBuffer.Clear();
-        }
+        Queue<byte> aa = new Queue<byte>(TakeRxBuffer());
 
         return aa.ToArray();
     }
@@ -616,12 +612,7 @@ public class RS232
         WaitRxEndByCnt(cnt);
      
         // 接收資料，轉換成 byte array  並清除 Buffer 
-        Queue<byte> aa;
-        lock (RxBuffer)
-        {
-            aa = new Queue<byte>(RxBuffer.ToArray());
-            RxBuffer.Clear();
-        }
+        Queue<byte> aa = new Queue<byte>(TakeRxBuffer());
 
         return aa.ToArray();
     }
@@ -645,12 +636,7 @@ public class RS232
 
 
         // 接收資料，轉換成 byte array  並清除 Buffer 
-        Queue<byte> aa;
-        lock (RxBuffer)
-        {
-            aa = new Queue<byte>(RxBuffer.ToArray());
-            RxBuffer.Clear();
-        }
+        Queue<byte> aa = new Queue<byte>(TakeRxBuffer());
 
      
         // 轉換 成 HEX 資料格式    // //  3ms ~ 5 ms	
@@ -685,12 +671,7 @@ public class RS232
        
 
         // 接收資料，轉換成 byte array  並清除 Buffer 
-        Queue<byte> aa;
-        lock (RxBuffer)
-        {
-            aa = new Queue<byte>(RxBuffer.ToArray());
-            RxBuffer.Clear();
-        }
+        Queue<byte> aa = new Queue<byte>(TakeRxBuffer());
 
 
         // 轉換 成 HEX 資料格式    // //  3ms ~ 5 ms	
@@ -738,6 +719,18 @@ public class RS232
         return RetVal;
     }
    
+    // Copies RxBuffer and empties it in one step under its lock, so no byte that arrives
+    // meanwhile is cleared unread.
+    static byte[] TakeRxBuffer()
+    {
+        lock (RxBuffer)
+        {
+            byte[] rx = RxBuffer.ToArray();
+            RxBuffer.Clear();
+            return rx;
+        }
+    }
+
     // 清除 Rx buffer //
     public static void ClearReceiveBuffer()
     {
