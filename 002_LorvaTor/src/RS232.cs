@@ -57,7 +57,7 @@ public class RS232
     public static int RxStartWaitTimeOut = 1000; // depend on cup speed
 
     /// <summary>
-    /// Reflects only the last byte received: true when it was 0x00.
+    /// Reflects only the last byte in RxBuffer: true when it was 0x00, false once the queue is emptied.
     /// </summary>
     public static bool RxNullDataFlag = false;
     static RS232()
@@ -720,13 +720,15 @@ public class RS232
     }
    
     // Copies RxBuffer and empties it in one step under its lock, so no byte that arrives
-    // meanwhile is cleared unread.
+    // meanwhile is cleared unread. The null flag goes with the bytes, so the next reply is not
+    // seen as ended before its own null.
     static byte[] TakeRxBuffer()
     {
         lock (RxBuffer)
         {
             byte[] rx = RxBuffer.ToArray();
             RxBuffer.Clear();
+            RxNullDataFlag = false;
             return rx;
         }
     }
@@ -735,7 +737,11 @@ public class RS232
     public static void ClearReceiveBuffer()
     {
         ComPort.DiscardInBuffer();
-        lock (RxBuffer) RxBuffer.Clear();
+        lock (RxBuffer)
+        {
+            RxBuffer.Clear();
+            RxNullDataFlag = false;
+        }
     }
 
 
@@ -827,12 +833,16 @@ public class RS232
         ComPort.Read(aa, 0, aa.Length);
         foreach (byte bb in aa)
         {
-            lock (RxBuffer) RxBuffer.Enqueue(bb);
+            // The byte and its flag change in one step under the queue's lock.
+            lock (RxBuffer)
+            {
+                RxBuffer.Enqueue(bb);
 
-            if (bb == 0x00)
-                RxNullDataFlag = true;
-            else
-                RxNullDataFlag = false;
+                if (bb == 0x00)
+                    RxNullDataFlag = true;
+                else
+                    RxNullDataFlag = false;
+            }
         }
     }
 
