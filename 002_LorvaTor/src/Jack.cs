@@ -14,8 +14,7 @@ public class Jack
         RegistryKey processor_name = Registry.LocalMachine.OpenSubKey(@"HARDWARE\DESCRIPTION\System\CentralProcessor\0");
         object obj = processor_name.GetValue("~MHz");
         processor_name.Close();
-        int FRE = (int)obj;
-        return FRE;
+        return (int)obj;
     }
 
     // CRC Check  //
@@ -38,7 +37,7 @@ public class Jack
             else
                 bb = buf[k];
 
-            CRC = (UInt16)((UInt16)bb ^ CRC);
+            CRC = (UInt16)(bb ^ CRC);
 
             for (UInt16 i = 0; i < 8; i++)
             {
@@ -96,7 +95,7 @@ public class Jack
         s = s.Replace(" ", "");
         byte[] buffer = new byte[s.Length / 2];
         for (int i = 0; i < s.Length; i += 2)
-            buffer[i / 2] = (byte)Convert.ToByte(s.Substring(i, 2), 16);
+            buffer[i / 2] = Convert.ToByte(s.Substring(i, 2), 16);
         return buffer;
     }
 
@@ -201,7 +200,7 @@ public class Jack
                         {
                             case 0:
                                 // offset =  HighAddr + LowAddr ...
-                                offset = (long)(Hi_Addr * 65536) + (Lo_Addr & 0xffff);
+                                offset = Hi_Addr * 65536 + (Lo_Addr & 0xffff);
                                 for (i = 0; i < str_len; i++)
                                 {
                                     FlashBuf[offset + i] = (Byte)Convert.ToInt32(str_value.Substring(i * 2, 2), 16);
@@ -252,9 +251,9 @@ public class Jack
         int RowCnt = 0;
         long Tx_Addr = addr;
         string Input_fName;
-        string Output_fName;
+        string Asm_Dir;
 
-        Output_fName = new System.IO.FileInfo(fName).DirectoryName + @"\";
+        Asm_Dir = new System.IO.FileInfo(fName).DirectoryName + @"\";
         try
         {
             using (System.IO.StreamReader Asm_File = new System.IO.StreamReader(fName))
@@ -367,7 +366,7 @@ public class Jack
                         case "INC":
                             line = line.Substring(line.ToUpper().IndexOf(".INCLUDE") + 8);
                             line = line.Trim();
-                            Input_fName = Output_fName;
+                            Input_fName = Asm_Dir;
                             Input_fName += line;
 
                             if (ConvertAsmFileToBin(Input_fName, Tx_Addr) == false)

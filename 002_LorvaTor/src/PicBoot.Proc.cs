@@ -23,16 +23,16 @@ public partial class PicBoot
     {
         // After 0x05 the next byte is taken as data even if it is 0x05, so "05 05" yields one 0x05
         // and a trailing lone 0x05 is dropped.
-        bool fError = false;
-        Queue<byte> tQueue = new Queue<byte> (); ;
+        bool fEscape = false;
+        Queue<byte> tQueue = new Queue<byte> ();
         foreach (byte b in bb)
         {
-            if (fError)
+            if (fEscape)
             {
-                fError = false;
+                fEscape = false;
                 tQueue.Enqueue(b);
             }
-            else if (b == 0x05) fError = true;
+            else if (b == 0x05) fEscape = true;
             else tQueue.Enqueue(b);
         }
         return tQueue.ToArray();
@@ -69,7 +69,7 @@ public partial class PicBoot
         // The checksum byte can itself equal a control code, so it is escaped the same way as the
         // data.
         if (check_sum == 0x55 || check_sum == 0x04 || check_sum == 0x05) tQueue.Enqueue(0x05);
-        tQueue.Enqueue((byte)intCheck_Sum);
+        tQueue.Enqueue(check_sum);
         // The 0x04 end code is never escaped; it is the only unescaped 0x04 in the packet.
         tQueue.Enqueue(0x04);
         return tQueue.ToArray();
@@ -260,7 +260,7 @@ public partial class PicBoot
         int intDataLength = 0;
         // maxCnt counts only full blocks, so a last partial block can make the label show one more
         // than the total.
-        maxCnt = Peak / (long)uBlockSz;
+        maxCnt = Peak / uBlockSz;
         tspb.Maximum = (int)maxCnt;
         tspb.Minimum = 0;
         tspb.Value = 0;
@@ -348,7 +348,7 @@ public partial class PicBoot
         int uBlockSz = 512;
         long maxCnt;
 
-        maxCnt = Peak / (long)uBlockSz;
+        maxCnt = Peak / uBlockSz;
 
         tspb.Maximum = (int)maxCnt;
         tspb.Minimum = 0;
@@ -399,8 +399,6 @@ public partial class PicBoot
             // an eight-byte echoed header.
             for (int i = 0; i < intSendSz; i++)
             {
-                byte rr = cb[i + 14];
-                byte ss = gDataBfr[i + intBlockCnt * uBlockSz];
                 if (cb[i + 14] != gDataBfr[i + intBlockCnt * uBlockSz])
                 {
                     gVerifyOk = false;
@@ -430,10 +428,6 @@ public partial class PicBoot
         // The byte count is sent in three bytes, so sizes of 16 MB or more would lose their high
         // bits.
         long Peak = ((gPeakAddr - 0x1d000000) & 0xfffffffc) + 4;
-
-        int uBlockSz = 512;
-        long maxCnt;
-        maxCnt = Peak / (long)uBlockSz;
 
         ByteData[0] = 0x08;
         ByteData[1] = 0x00;

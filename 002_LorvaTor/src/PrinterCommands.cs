@@ -53,37 +53,37 @@ public class PrinterCommands
     public static byte RealTimeRequestPrinter1()
     {
         byte Result = 0;
-        int TempotWaitTime = RS232.RxStartWaitTimeOut;
+        int SavedWaitTime = RS232.RxStartWaitTimeOut;
         RS232.ClearReceiveBuffer();
         RS232.SetDataModeHex();
         RS232.WriteString(DspSetupRequest);
         RS232.RxStartWaitTimeOut = 250000 / CpuSpeed; //延遲5ms?等待不到250us??
         if (RS232.RxStartWaitTimeOut < 100) RS232.RxStartWaitTimeOut = 100; //10MHz
         byte[] Snd = RS232.CheckRxBufferToArrayCheckEndByCnt(1);
-        RS232.RxStartWaitTimeOut = TempotWaitTime;
+        RS232.RxStartWaitTimeOut = SavedWaitTime;
         if (Snd.Length > 0) Result = Snd[0];
         return Result;
     }
     //使用切換鮑率射後端機器
     public static int AutoBaudrateToPrinter()
     {
-        int[] jk = { 9600,                  //MP-T80               正確
+        int[] BaudRates = { 9600,                  //MP-T80               正確
                         115200,               //SMX/SMX2             正確 
                         19200,                //917/917LAN           正確 
                         38400};               //918                  正確
         int Result = 0;
         RS232.MsgBoxDisplay = false;
         int i;
-        for (i = 0; i < jk.Length; i++)
+        for (i = 0; i < BaudRates.Length; i++)
         {
-            Result = jk[i];
+            Result = BaudRates[i];
             RS232.SetPortBaudRate(Result);
             System.Threading.Thread.Sleep(10);
             byte ES = RealTimeRequestPrinter1();
             if (ES == 22 || ES == 30 || ES == 26)
                 break;
         }
-        if (i == 4) Result = 0;
+        if (i == BaudRates.Length) Result = 0;
         RS232.MsgBoxDisplay = true;
         return Result;
     }
@@ -155,18 +155,12 @@ public class PrinterCommands
         string strReport = RS232.CheckRxBufferToStringCheckEndByNull();
         if (strReport == null)
         {
-            string str;
-            str = "Printer no Answer ???";
-            string str1 = "*** Setup Informations ***";
-            MessageBox.Show(str, str1, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show("Printer no Answer ???", "*** Setup Informations ***", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return false;
         }
         else if (strReport.ToUpper().IndexOf("OK") < 0)
         {
-            string str;
-            str = "Setup Erase Lock ??";
-            string str1 = "*** Setup Informations ***";
-            MessageBox.Show(str, str1, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show("Setup Erase Lock ??", "*** Setup Informations ***", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return false;
         }
         return true;
@@ -184,18 +178,12 @@ public class PrinterCommands
         string strReport = RS232.CheckRxBufferToStringCheckEndByNull();
         if (strReport == null)
         {
-            string str;
-            str = "Printer no Answer ???";
-            string str1 = "*** Setup Informations ***";
-            MessageBox.Show(str, str1, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show("Printer no Answer ???", "*** Setup Informations ***", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return false;
         }
         else if (strReport.ToUpper().IndexOf("OK") < 0)
         {
-            string str;
-            str = strReport;
-            string str1 = "*** Setup Informations ***";
-            MessageBox.Show(str, str1, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(strReport, "*** Setup Informations ***", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return false;
         }
         return true;
@@ -208,8 +196,7 @@ public class PrinterCommands
         Write[1] = (byte)'F';
         Write[2] = (byte)'O';
         RS232.WriteByte(Write, 0, Write.Length);
-        byte[] fb = RS232.CheckRxBufferToArrayCheckEndByCnt(64);
-        return fb;
+        return RS232.CheckRxBufferToArrayCheckEndByCnt(64);
     }
     //Font Load
     #region ***** Font Load *****
@@ -223,8 +210,7 @@ public class PrinterCommands
         Write[6] = (byte)Count; Write[7] = (byte)(Count >> 8);
         RS232.WriteByte(Write, 0, Write.Length);
         RS232.RxStartWaitTimeOut = 3000;
-        byte[] fb = RS232.CheckRxBufferToArray();
-        return fb;
+        return RS232.CheckRxBufferToArray();
     }
     //列印機FLASH的寫入FF指令
     public static bool SendSpiFlashPageWrite(byte[] fb, int FlashAddr, int Count)
@@ -241,20 +227,14 @@ public class PrinterCommands
         {
             ShowStatus.ForeColor = Color.Red;
             ShowStatus.Text = "Printer no Answer ???";
-            string str;
-            str = "Printer no Answer ???";
-            string str1 = "*** Font Load Informations ***";
-            MessageBox.Show(str, str1, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show("Printer no Answer ???", "*** Font Load Informations ***", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return false;
         }
         else if (strReport.ToUpper().IndexOf("OK") < 0)
         {
             ShowStatus.ForeColor = Color.Red;
             ShowStatus.Text = strReport;
-            string str;
-            str = strReport;
-            string str1 = "*** Font Load Informations ***";
-            MessageBox.Show(str, str1, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(strReport, "*** Font Load Informations ***", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return false;
         }
         return true;
@@ -272,20 +252,14 @@ public class PrinterCommands
         {
             ShowStatus.ForeColor = Color.Red;
             ShowStatus.Text = "Printer no Answer ???";
-            string str;
-            str = "Printer no Answer ???";
-            string str1 = "*** Font Load Informations ***";
-            MessageBox.Show(str, str1, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show("Printer no Answer ???", "*** Font Load Informations ***", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return false;
         }
         else if (strReport.ToUpper().IndexOf("OK") < 0)
         {
             ShowStatus.ForeColor = Color.Red;
             ShowStatus.Text = strReport;
-            string str;
-            str = strReport;
-            string str1 = "*** Font Load Informations ***";
-            MessageBox.Show(str, str1, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(strReport, "*** Font Load Informations ***", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return false;
         }
         return true;

@@ -18,8 +18,7 @@ public class RS232
         processor_name.Close();
         // The unboxing cast assumes "~MHz" is stored as a DWORD. OpenSubKey returns null when the
         // key is absent, and the dereference then throws.
-        int FRE = (int)obj;
-        return FRE;
+        return (int)obj;
     }
     static public Int64 GetMillisecondCounter()
     {
@@ -190,11 +189,7 @@ public class RS232
     //   取得 COM Port 名稱   //
     public static string[] GetPortNameArray()
     {
-        string[] Para;
-
-        Para = SerialPort.GetPortNames();
-        
-        return Para;
+        return SerialPort.GetPortNames();
     }
     
     //   設定 Baud Rate   //
@@ -450,7 +445,7 @@ public class RS232
 
     // 等候資料開始傳送 //
     // return : true/false   // 回應逾時  
-    public static bool IsWaitRxSatrtTimeOut()
+    public static bool IsWaitRxStartTimeOut()
     {
         // Truncating to Int32 is safe for measuring differences over short spans, because the
         // subtraction is taken between two values truncated the same way.
@@ -583,15 +578,13 @@ public class RS232
         WaitTxEmpty();   // wait Txbuffer empty
 
         // An empty array, not null, signals that no reply arrived.
-        if (IsWaitRxSatrtTimeOut() == true)
+        if (IsWaitRxStartTimeOut() == true)
              return dd;
 
         WaitRxEndByTimeOut();
 
         // 接收資料，轉換成 byte array  並清除 Buffer 
-        Queue<byte> aa = new Queue<byte>(TakeRxBuffer());
-
-        return aa.ToArray();
+        return TakeRxBuffer();
     }
 
 
@@ -602,7 +595,7 @@ public class RS232
         byte[] dd = new byte[0];
         WaitTxEmpty();   // wait Txbuffer empty
 
-        if (IsWaitRxSatrtTimeOut() == true)
+        if (IsWaitRxStartTimeOut() == true)
         {
             return dd;
         }
@@ -612,9 +605,7 @@ public class RS232
         WaitRxEndByCnt(cnt);
      
         // 接收資料，轉換成 byte array  並清除 Buffer 
-        Queue<byte> aa = new Queue<byte>(TakeRxBuffer());
-
-        return aa.ToArray();
+        return TakeRxBuffer();
     }
 
     // 檢查 Rx buffer //
@@ -627,7 +618,7 @@ public class RS232
 
         WaitTxEmpty();   // wait Txbuffer empty
 
-        if (IsWaitRxSatrtTimeOut() == true)
+        if (IsWaitRxStartTimeOut() == true)
         {
             return null;
         }
@@ -636,17 +627,17 @@ public class RS232
 
 
         // 接收資料，轉換成 byte array  並清除 Buffer 
-        Queue<byte> aa = new Queue<byte>(TakeRxBuffer());
+        byte[] aa = TakeRxBuffer();
 
      
         // 轉換 成 HEX 資料格式    // //  3ms ~ 5 ms	
         if (CurrentDataMode == DataMode.Hex)
         {
-            RetVal = Jack.ByteArrayToHexString(aa.ToArray());
+            RetVal = Jack.ByteArrayToHexString(aa);
         }
         else
         {
-            RetVal = Jack.ByteArrayToTextString(aa.ToArray());  // 轉換 成 ASCII 資料格式
+            RetVal = Jack.ByteArrayToTextString(aa);  // 轉換 成 ASCII 資料格式
         }
 
         return RetVal;
@@ -662,7 +653,7 @@ public class RS232
 
         WaitTxEmpty();   // wait Txbuffer empty
 
-        if (IsWaitRxSatrtTimeOut() == true)
+        if (IsWaitRxStartTimeOut() == true)
         {
             return null;
         }
@@ -671,17 +662,17 @@ public class RS232
        
 
         // 接收資料，轉換成 byte array  並清除 Buffer 
-        Queue<byte> aa = new Queue<byte>(TakeRxBuffer());
+        byte[] aa = TakeRxBuffer();
 
 
         // 轉換 成 HEX 資料格式    // //  3ms ~ 5 ms	
         if (CurrentDataMode == DataMode.Hex)
         {
-            RetVal = Jack.ByteArrayToHexString(aa.ToArray());
+            RetVal = Jack.ByteArrayToHexString(aa);
         }
         else
         {
-            RetVal = Jack.ByteArrayToTextString(aa.ToArray());  // 轉換 成 ASCII 資料格式
+            RetVal = Jack.ByteArrayToTextString(aa);  // 轉換 成 ASCII 資料格式
         }
 
         return RetVal;
@@ -696,7 +687,7 @@ public class RS232
 
         WaitTxEmpty();   // wait Txbuffer empty
 
-        if (IsWaitRxSatrtTimeOut() == true)
+        if (IsWaitRxStartTimeOut() == true)
         {
             return null;
         }
@@ -782,19 +773,19 @@ public class RS232
                 lock (RxBuffer) RxBuf = RxBuffer.ToArray();
             } catch (Exception){         continue;            }
 
-            bool Fde_StartFlag = false;
+            bool EscapeFlag = false;
             // Scans for an unescaped 0x04 end marker. A 0x05 escapes the byte that follows it, so
             // an escaped 0x04 does not end the frame.
             foreach (byte bb in RxBuf)
             {
-                if (Fde_StartFlag == true)
+                if (EscapeFlag == true)
                 {
-                    Fde_StartFlag = false;
+                    EscapeFlag = false;
                 }
                 else
                 {
                     if (bb == 0x05)
-                        Fde_StartFlag = true;
+                        EscapeFlag = true;
                     else if (bb == 0x04)
                     {
                         //  OK
