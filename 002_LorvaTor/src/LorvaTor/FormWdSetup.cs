@@ -91,7 +91,7 @@ namespace LorvaTor
         }
 
         // Close
-        private void FormTest_FormClosing(object sender, FormClosingEventArgs e)
+        private void FormWdSetup_FormClosing(object sender, FormClosingEventArgs e)
         {
             SaveDefaultSettings();
         }
@@ -128,11 +128,9 @@ namespace LorvaTor
         // ComboBox OnPopup
         private void toolStripCmbComNo_Click(object sender, EventArgs e)
         {
-            String s;
             toolStripCmbComNo.Items.Clear();
-            foreach (String s_loopVariable in RS232.GetPortNameArray())
+            foreach (String s in RS232.GetPortNameArray())
             {
-                s = s_loopVariable;
                 toolStripCmbComNo.Items.Add(s);
             }
         }
@@ -387,14 +385,13 @@ namespace LorvaTor
 
             byte[] cmd = StarCom.ReadPrinterName;
             RS232.WriteByte(cmd, 0, cmd.Length);
-            String s;
             // A null reply stops the read early; the fields read so far stay on screen.
-            if ((txtDeviceName.Text = s = RS232.CheckRxBufferToStringCheckEndByNull()) == null) return;
+            if ((txtDeviceName.Text = RS232.CheckRxBufferToStringCheckEndByNull()) == null) return;
             RS232.ClearReceiveBuffer();
 
             cmd = StarCom.ReadFirmwareVersion;
             RS232.WriteByte(cmd, 0, cmd.Length);
-            if ((txtFwVersion.Text = s = RS232.CheckRxBufferToStringCheckEndByNull()) == null) return;
+            if ((txtFwVersion.Text = RS232.CheckRxBufferToStringCheckEndByNull()) == null) return;
             RS232.ClearReceiveBuffer();
 
             // Read setup data
@@ -505,7 +502,7 @@ namespace LorvaTor
             if (!PrinterCommands.SendSetupWrite(sParamW)) return false;
 
             // Reset Set to Init
-            RS232.WriteString("\x1B" + "@");
+            RS232.WriteString(StarCom.InitPrinter);
 
             RS232.WriteString("** Setup Write Ok **");
             RS232.WriteString("* Display  Restart *");
@@ -513,8 +510,8 @@ namespace LorvaTor
             Thread.Sleep(1500);
             // The restart commands are sent last, because after them the display may run at the
             // new baud rate and this port can no longer reach it.
-            if (!RS232.WriteString("\x1F" + "FR")) return false;
-            if (!RS232.WriteString("\x1F" + "F@")) return false;
+            if (!RS232.WriteString(PrinterCommands.comFlashRequest)) return false;
+            if (!RS232.WriteString(PrinterCommands.comFlashRestart)) return false;
 
             toolStripProgressBar1.Value = 3;
             return true;
@@ -932,7 +929,7 @@ namespace LorvaTor
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "FormWdSetup";
             this.Load += new System.EventHandler(this.FormWdSetup_Load);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormTest_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormWdSetup_FormClosing);
             this.tabControl1.ResumeLayout(false);
             this.tabSetup.ResumeLayout(false);
             this.tabSetup.PerformLayout();
