@@ -210,7 +210,7 @@ public class ReceiptScreenTests
             byte[] commands = { 0x1D, 0x28, 0x41, 0x02, 0x00, 0x00, 0x02, 0x1D, 0x28, 0x41, 0x02, 0x00, 0x00, 0x01, 0x1D, 0x0C, 0x1B, 0x69 };
             Assert.Equal(commands, printed.Take(commands.Length));
             Assert.Equal(1, Count(printed, "eReceipts DEMO - 1656-8439"));
-            byte[] page = Sample(typeof(frmT810Config), "stardard");
+            byte[] page = Sample(typeof(frmT810Config), "standard");
             Assert.Equal(page, printed.Skip(printed.Length - page.Length));
             form.Close();
         }

@@ -9,51 +9,36 @@ namespace eReceiptQuickDEMO
     /// </summary>
     class EscPOS
     {
-        public EscPOS()
-        {
-        }
-
-        ~EscPOS()
-        {
-        }
-
         public byte[] Initialize()
         {
-            byte[] cmdInitialize = new byte[] { 0x1B, 0x40 };
-            return cmdInitialize;
+            return new byte[] { 0x1B, 0x40 };
         }
 
         public byte[] PageMode(bool Param)
         {
-            byte[] cmdPageMode;
             // true gives 1B 02 and false gives 1B 03.
-            cmdPageMode = Param ? new byte[] { 0x1B, 0x02 } : new byte[] { 0x1B, 0x03 };
-            return cmdPageMode;
+            return Param ? new byte[] { 0x1B, 0x02 } : new byte[] { 0x1B, 0x03 };
         }
 
         public byte[] Align(byte Param)
         {
             // Param must be 0, 1 or 2, matching the left, centre and right note.
-            byte[] cmdAlign = { 0x1B, 0x61, Param };//左0 , 置中1 , 右2
-            return cmdAlign;
+            return new byte[] { 0x1B, 0x61, Param };//左0 , 置中1 , 右2
         }
 
         public byte[] CutPartial()
         {
-            byte[] cmdCutPL = new byte[] { 0x1b, 0x6D };
-            return cmdCutPL;
+            return new byte[] { 0x1b, 0x6D };
         }
 
         public byte[] CutFull()
         {
-            byte[] cmdCutFL = new byte[] { 0x1B, 0x69 };
-            return cmdCutFL;
+            return new byte[] { 0x1B, 0x69 };
         }
 
         public byte[] EmphasizedMode(bool Param)
         {
-            byte[] EmphasizedMode = { 0x1B, 0x47, Param ? (byte)1 : (byte)0 };
-            return EmphasizedMode;
+            return new byte[] { 0x1B, 0x47, Param ? (byte)1 : (byte)0 };
         }
 
         public byte[] LineSpacing(byte Param)

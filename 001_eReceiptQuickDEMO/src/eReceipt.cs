@@ -56,8 +56,6 @@ namespace eReceiptQuickDEMO
             // Cached byte count of the stream built above.
             this.length = g_bufReceiptData.Length;
         }
-        ~eReceipt()
-        { }
 
         public byte[] getBinary()
         { return g_bufReceiptData; }

@@ -119,7 +119,7 @@ namespace eReceiptQuickDEMO
             this.MinimizeBox = false;
             this.Name = "frmDEMOstd";
             this.Text = "Form1";
-            this.Load += new System.EventHandler(this.frmWELNELIX_Load);
+            this.Load += new System.EventHandler(this.frmDEMOstd_Load);
             this.ResumeLayout(false);
 
         }

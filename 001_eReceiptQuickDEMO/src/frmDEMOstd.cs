@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Globalization;
 using RESTfulPOS.GenericIO;
 
-using eReceiptQuickDEMO;
-
 namespace eReceiptQuickDEMO
 {
     public partial class frmDEMOstd : Form
@@ -17,14 +15,6 @@ namespace eReceiptQuickDEMO
         /// </summary>
         class DEMOReceipt
         {
-            public DEMOReceipt()
-            {
-            }
-
-            ~DEMOReceipt()
-            {
-            }
-
             public byte[] WELNELIX()
             {
                 EscPOS escpos = new EscPOS();
@@ -154,10 +144,10 @@ namespace eReceiptQuickDEMO
                                , escpos.FeedDot(16)
                                , escpos.Align(0)
                                , 0x1B, "$", 16, 0
-                               , escpos.eReceiptQRCode(Encoding.UTF8.GetBytes(SampleV911QR01), (short)9)
+                               , escpos.eReceiptQRCode(Encoding.UTF8.GetBytes(SampleV911QR01), 9)
                                , escpos.FeedDotBack(167)
                                , 0x1B, "$", 216, 0
-                               , escpos.eReceiptQRCode(Encoding.UTF8.GetBytes(SampleV911QR02), (short)9)
+                               , escpos.eReceiptQRCode(Encoding.UTF8.GetBytes(SampleV911QR02), 9)
                                , escpos.FeedDot(16)
                                , escpos.FontSize(0, 0)
                                , escpos.EmphasizedMode(false), Encoding.GetEncoding(950).GetBytes("熒埔  2018  序  12345678  機  6"), escpos.CrLf()
@@ -198,7 +188,7 @@ namespace eReceiptQuickDEMO
         #endregion
 
 
-        private void frmWELNELIX_Load(object sender, EventArgs e)
+        private void frmDEMOstd_Load(object sender, EventArgs e)
         {
             this.Text = "Thermal Printer DEMO on " + _TargetPort + ".";
             hScrollBar.Value = 90;
@@ -206,7 +196,7 @@ namespace eReceiptQuickDEMO
             // Read after scrollInterval.Value is set, because that change fires
             // scrollInterval__ValueChanged and rewrites this button's text to "Every 2 secs Keep
             // Alive".
-            _KeepAliveBtnGoText = btnEMCTest.Text.ToString();
+            _KeepAliveBtnGoText = btnEMCTest.Text;
             _KeepAliveBtnStopText = "Stop Printing";
         }
 
@@ -410,7 +400,7 @@ namespace eReceiptQuickDEMO
                 // Captured again so the restored text matches the current interval. The button is
                 // then re-enabled after DoEnableUI disabled it, so the same button can stop the
                 // test.
-                _KeepAliveBtnGoText = btnEMCTest.Text.ToString();
+                _KeepAliveBtnGoText = btnEMCTest.Text;
                 ((Button)sender).Text = _KeepAliveBtnStopText;
                 ((Button)sender).Enabled = true;
 

@@ -131,15 +131,6 @@ namespace eReceiptQuickDEMO
         /// </summary>
         private class DEMOReceipt
         {
-            public DEMOReceipt()
-            {
-
-            }
-            ~DEMOReceipt()
-            {
-
-            }
-
             /// <summary>
             /// Promotion sample. The centered header and barcode come first, then left-aligned item
             /// lines and a second copy of the same barcode, then a 101-dot feed (16 + 85) and a
@@ -213,7 +204,7 @@ namespace eReceiptQuickDEMO
             /// and page mode settings, then the barcode and the two code blocks built from bufTitle
             /// and bufCaption, then a feed and a full cut.
             /// </summary>
-            public byte[] stardard()
+            public byte[] standard()
             {
                 // POS符合標準的交易發票
                 
@@ -317,7 +308,7 @@ namespace eReceiptQuickDEMO
         {
             btnDEMOQRCode.Enabled = false;
             
-            byte[] bufCmd = (new DEMOReceipt()).stardard();
+            byte[] bufCmd = (new DEMOReceipt()).standard();
             GenericIO objIoWork = new GenericIO(_TargetPort);
             objIoWork.bufReceived.Clear();
 

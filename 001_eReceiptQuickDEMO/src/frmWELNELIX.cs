@@ -48,9 +48,9 @@ namespace eReceiptQuickDEMO
             // btnEMCTest's text to "Every 2 secs Keep Alive".
             scrollInterval.Value = 2;
 
-            // Must run after line 38 so the saved "go" caption is the interval caption and not the
-            // designer text.
-            _KeepAliveBtnGoText = btnEMCTest.Text.ToString();
+            // Must run after scrollInterval is set, so the saved "go" caption is the interval
+            // caption and not the designer text.
+            _KeepAliveBtnGoText = btnEMCTest.Text;
             _KeepAliveBtnStopText = "Stop Printing";
         }
         #endregion
@@ -61,9 +61,6 @@ namespace eReceiptQuickDEMO
         /// </summary>
         private class DEMOReceipt
         {
-            public DEMOReceipt() { }
-            ~DEMOReceipt() { }
-
             /// <summary>
             /// Print BRIVILOR Indoor Test Receipt
             /// </summary>
@@ -349,7 +346,7 @@ namespace eReceiptQuickDEMO
                 DoEnableUI(false);
 
                 // Saves the current interval caption so it can be restored when the test ends.
-                _KeepAliveBtnGoText = btnEMCTest.Text.ToString();
+                _KeepAliveBtnGoText = btnEMCTest.Text;
                 ((Button)sender).Text = _KeepAliveBtnStopText;
                 ((Button)sender).Enabled = true;
 
