@@ -14,7 +14,7 @@ public partial class PicBoot
         int bCalc = 0;
         int ByteCnt = 0;
         int ADType;
-        long Ofset = 0;
+        long Offset = 0;
 
         try
         {
@@ -29,7 +29,7 @@ public partial class PicBoot
                         case ":":
                             ADType = Convert.ToInt32(b.Substring(7, 2), 16);
                             ByteCnt = Convert.ToInt32(b.Substring(1, 2), 16);
-                            Ofset = Convert.ToInt32(b.Substring(3, 4), 16);
+                            Offset = Convert.ToInt32(b.Substring(3, 4), 16);
 
                             String tmp = "";
                             bCalc = 0;
@@ -74,7 +74,7 @@ public partial class PicBoot
         string buf1;
         int ByteCnt = 0;
         int ADType;
-        long Ofset = 0;
+        long Offset = 0;
         long AdPtr = 0;
         long MPtr = 0;
         long Bptr;
@@ -93,7 +93,7 @@ public partial class PicBoot
                     if (buf.Substring(0, 1) == ":")
                     {
                         ByteCnt = Convert.ToInt32(buf.Substring(1, 2), 16);
-                        Ofset = Convert.ToInt32(buf.Substring(3, 4), 16);
+                        Offset = Convert.ToInt32(buf.Substring(3, 4), 16);
                         ADType = Convert.ToInt32(buf.Substring(7, 2), 16);
                         buf1 = buf.Substring(9, 2 * ByteCnt);
 
@@ -104,7 +104,7 @@ public partial class PicBoot
                                 // records for other regions are ignored.
                                 if (AdPtr >= 0x1D00 && AdPtr <= 0x1D08)
                                 {
-                                    MPtr = AdPtr * 0x10000 + (Ofset & 0xffff);
+                                    MPtr = AdPtr * 0x10000 + (Offset & 0xffff);
                                     for (Bptr = 0; Bptr < ByteCnt; Bptr++)
                                     {
                                         // Buffer index is the linear address minus

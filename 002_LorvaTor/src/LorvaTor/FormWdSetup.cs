@@ -159,7 +159,7 @@ namespace LorvaTor
         }
 
         // Check PortOpen, Send Command, and Disanble Button, and Show Status
-        private void SendCommandByte_DisableButtom_ShowStatus(byte[] bb)
+        private void SendCommandByte_DisableButton_ShowStatus(byte[] bb)
         {
             // 取得程式開始執行的時間
             double startTime = System.DateTime.Now.Ticks;
